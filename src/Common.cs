@@ -6,6 +6,22 @@ public class Common : MonoBehaviour
 
 	public static bool CAN_PAINT = true;
 
+	/// <summary>
+	/// Language numbers for IDIOMA; every text table lists English, Spanish, Portuguese in that order.
+	/// </summary>
+	public static int EN = 1;
+
+	public static int ES = 2;
+
+	public static int PT = 3;
+
+	/// <summary>
+	/// PAINT_MODE values: PAINT uses no mask, COLORING draws the picture's mask over the painting.
+	/// </summary>
+	public static int PAINT = 0;
+
+	public static int COLORING = 1;
+
 	public static int PAINT_MODE = 0;
 
 	public static int PAINT_BACKGROUND = 0;
