@@ -49,7 +49,7 @@ namespace UnityEngine
             if (value == activeSelf) return;
             activeSelf = value;
             if (!Loop.building) Loop.Print("active " + name + ": " + value);
-            if (value) Loop.Wake(this);
+            if (value) Loop.Wake(this); else Loop.Halt();
         }
 
         internal void Attach(Component c)
@@ -204,6 +204,7 @@ namespace UnityEngine
             Input.touches = new Touch[0];
             foreach (Object o in destroyQueue.ToList()) Kill(o);
             destroyQueue.Clear();
+            Halt();
             if (sceneToLoad != null) Load();
         }
 
@@ -239,6 +240,13 @@ namespace UnityEngine
             foreach (Component c in go.components.ToList())
                 if (!c.awoken) { c.awoken = true; Call(c, "Awake"); }
             foreach (Transform child in go.transform.children.ToList()) Wake(child.gameObject);
+        }
+
+        /// <summary>Stops the coroutines and Invokes of objects that are inactive or destroyed.</summary>
+        internal static void Halt()
+        {
+            routines.RemoveAll(r => !Alive(r.owner));
+            timers.RemoveAll(t => !Alive(t.owner));
         }
 
         internal static void Resume(Routine r)
