@@ -104,19 +104,20 @@ public class GameTests
         Assert.True(Play.Obj("_winLayer").activeSelf);
     }
 
-    static int ShownOption()
+    /// <summary>The option whose time the hands show; 0:MM and 12:MM look alike, so then the script's own log tells.</summary>
+    static int ShownOption(string printed)
     {
         int hours = (int)Math.Round((360 - Play.Obj("littleHand").transform.eulerAngles.z) % 360 / 30);
         int minutes = (int)Math.Round((360 - Play.Obj("bigHand").transform.eulerAngles.z) % 360 / 6);
-        return Enumerable.Range(0, 3).First(i => Play.Get<Text>("txtOption" + i).text == $"{hours:00}:{minutes:00}"
-            || Play.Get<Text>("txtOption" + i).text == $"12:{minutes:00}" && hours == 0);
+        int[] shown = Enumerable.Range(0, 3).Where(i => Play.Get<Text>("txtOption" + i).text == $"{hours:00}:{minutes:00}"
+            || Play.Get<Text>("txtOption" + i).text == $"12:{minutes:00}" && hours == 0).ToArray();
+        return shown.Length == 1 ? shown[0] : printed[printed.LastIndexOf("Correcta pos: ") + 14] - '0';
     }
 
     [Fact]
     public void The_time_on_the_clock_marks_a_success_a_wrong_one_an_error_and_the_last_marker_wins()
     {
-        Play.Run("scene Game10_Clock");
-        int right = ShownOption(), wrong = (right + 1) % 3;
+        int right = ShownOption(Play.Run("scene Game10_Clock")), wrong = (right + 1) % 3;
 
         Assert.Contains("anim Clock: ClockError\nsound soundError", Play.Run("click Game10_Clock.onClickOption " + wrong));
         Assert.Equal(new Color(1, 0, 0), Play.Get<RawImage>("option" + wrong).color);
@@ -128,10 +129,11 @@ public class GameTests
 
         for (int marker = 1; marker < 5; marker++)
         {
-            Assert.Contains("anim Clock: ClockIdle", Play.Run("wait 2"));
+            string next = Play.Run("wait 2");
+            Assert.Contains("anim Clock: ClockIdle", next);
             Assert.Equal(Color.white, Play.Get<RawImage>("option" + right).color);
             Assert.False(Play.Obj("_winLayer").activeSelf);
-            Play.Run("click Game10_Clock.onClickOption " + ShownOption());
+            Play.Run("click Game10_Clock.onClickOption " + ShownOption(next));
         }
         Assert.True(Play.Obj("_winLayer").activeSelf);
         Assert.DoesNotContain("ClockIdle", Play.Run("wait 3"));
