@@ -68,12 +68,6 @@ public static class Host
         }
     }
 
-    static void Send(object target, string method, object arg)
-    {
-        MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        if (m != null) Safe(() => m.Invoke(target, new[] { arg }));
-    }
-
     /// <summary>A button whose OnClick calls the method on the scene's script of that type.</summary>
     static void Click(string target, string arg)
     {
@@ -111,8 +105,8 @@ public static class Host
         GameObject ball = Loop.Objects.First(o => o.tag == "Ball"), target = Find(name);
         foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
         {
-            Send(b, "OnCollisionEnter", new Collision(ball));
-            Send(b, "OnTriggerEnter", ball.GetComponent<Collider>());
+            Loop.Call(b, "OnCollisionEnter", new Collision(ball));
+            Loop.Call(b, "OnTriggerEnter", ball.GetComponent<Collider>());
         }
     }
 

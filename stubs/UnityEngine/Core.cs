@@ -316,8 +316,8 @@ namespace UnityEngine
             return c;
         }
 
-        /// <summary>Calls a method found by name, private ones too; an exception is logged, as Unity does.</summary>
-        internal static void Call(object target, string method, params object[] args)
+        /// <summary>Calls a method found by name, private ones too, as SendMessage does; an exception is logged, as Unity does.</summary>
+        public static void Call(object target, string method, params object[] args)
         {
             Type type = target.GetType();
             if (!methods.TryGetValue((type, method), out MethodInfo m))
