@@ -62,7 +62,7 @@ namespace UnityEngine
         {
             T c = new T();
             Attach(c);
-            if (!Loop.building) Loop.Wake(this);
+            Loop.Wake(this);
             return c;
         }
 
