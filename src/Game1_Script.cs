@@ -199,11 +199,11 @@ public class Game1_Script : MonoBehaviour {
 	}
 
 	private void OnTouchEnd(object[] evt) {
-		// A release with no pull does nothing.
+		// Any release lets go of the lever; a release with no pull does nothing else.
+		palancaSeleccionada = false;
 		if(_STOP_PALANCA || anguloActual <= 0) return;
 
 		_STOP_PALANCA = true;
-		palancaSeleccionada = false;
 
 		// The spin target is 15–20× the pull angle; a full 67° pull gives 1005–1340°.
 		float minAngle = anguloActual*15;
@@ -215,10 +215,10 @@ public class Game1_Script : MonoBehaviour {
 		//ANGULO FINAL
 		float timeInSeconds = (diffAnguloInicial*0.40f)/anguloActual;
 		int _pos = calcularPosicion(randomAngle);
-		// If the computed slot matches the previous result, the target is moved on 45°. _position
-		// is 0 before the first spin.
+		// If the computed slot matches the previous result, the target is moved on 50°, the widest
+		// sector, so it leaves that slot. _position is 0 before the first spin.
 		if(_pos == _position){
-			randomAngle = randomAngle + 45;
+			randomAngle = randomAngle + 50;
 		}
 
 		source.PlayOneShot(soundRuleta);

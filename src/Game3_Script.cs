@@ -51,8 +51,8 @@ public class Game3_Script : MonoBehaviour {
     }
 	
 	public void onClickSave(){
-        // Prevents repeated taps from starting overlapping saves. Only the end of savePhotoAndroid
-        // clears the flag.
+        // Prevents repeated taps from starting overlapping saves. savePhotoAndroid clears the flag
+        // when it ends, whether or not the picture was saved.
         if (IS_SAVING_PHOTO) return;
         IS_SAVING_PHOTO = true;
 
@@ -64,17 +64,19 @@ public class Game3_Script : MonoBehaviour {
 	
     private IEnumerator savePhotoMac(int paintMode){
         yield return new WaitForEndOfFrame(); // <-- this is needed!
+        try {
 
-        string path_final = "prova.png";
+            string path_final = "prova.png";
 
-        // Encode texture into PNG
-        byte[] bytes = mobilePaint.GetScreenshot(paintMode).EncodeToPNG();
+            // Encode texture into PNG
+            byte[] bytes = mobilePaint.GetScreenshot(paintMode).EncodeToPNG();
 
-        // For testing purposes, also write to a file in the project folder
-        print("Path:"+path_final);
-        File.WriteAllBytes(path_final, bytes);
-
-        IS_SAVING_PHOTO = false;
+            // For testing purposes, also write to a file in the project folder
+            print("Path:"+path_final);
+            File.WriteAllBytes(path_final, bytes);
+        } finally {
+            IS_SAVING_PHOTO = false;
+        }
     }
     
     /// <summary>
@@ -83,54 +85,57 @@ public class Game3_Script : MonoBehaviour {
     /// </summary>
     private IEnumerator savePhotoAndroid(int paintMode){
 		yield return new WaitForEndOfFrame(); // <-- this is needed!
+		try {
 		
-		/**SE GUARDA EN LA MEMORIA COMO ARCHIVOS INTERNOS**/
-		// Encode texture into PNG
-		byte[] bytes = mobilePaint.GetScreenshot(paintMode).EncodeToPNG();
-		string picturePath = getPhotoDirectory();
+			/**SE GUARDA EN LA MEMORIA COMO ARCHIVOS INTERNOS**/
+			// Encode texture into PNG
+			byte[] bytes = mobilePaint.GetScreenshot(paintMode).EncodeToPNG();
+			string picturePath = getPhotoDirectory();
 		
-		print("Path:"+picturePath);
+			print("Path:"+picturePath);
 		
-		if(!Directory.Exists(picturePath)){
-			print("Create");
-			Directory.CreateDirectory(picturePath);
-		}
-		// The photo name is a timestamp with one-second resolution, and it is generated again for
-		// the destination.
-		picturePath = picturePath + getPhotoName();
-		print("Path:"+picturePath);
-
-		File.WriteAllBytes(picturePath, bytes);
-		/**************************************************/
-		string path_final = "/mnt/sdcard/DCIM/EducationalGame4Kids/";
-
-		if(File.Exists(picturePath)) {
-			if(!Directory.Exists(path_final)) {
-				print("Create path_final");
-				Directory.CreateDirectory(path_final);
+			if(!Directory.Exists(picturePath)){
+				print("Create");
+				Directory.CreateDirectory(picturePath);
 			}
-			path_final += getPhotoName();
+			// The photo name is a timestamp with one-second resolution, and it is generated again for
+			// the destination.
+			picturePath = picturePath + getPhotoName();
+			print("Path:"+picturePath);
 
-			print("MovePhoto");
-			print("picturePath: "+picturePath);
-			print("path_final: "+path_final);
-			File.Move(picturePath, path_final);
-		} else {
-			print("No Existe la imagen");
-		}
+			File.WriteAllBytes(picturePath, bytes);
+			/**************************************************/
+			string path_final = "/mnt/sdcard/DCIM/EducationalGame4Kids/";
+
+			if(File.Exists(picturePath)) {
+				if(!Directory.Exists(path_final)) {
+					print("Create path_final");
+					Directory.CreateDirectory(path_final);
+				}
+				path_final += getPhotoName();
+
+				print("MovePhoto");
+				print("picturePath: "+picturePath);
+				print("path_final: "+path_final);
+				File.Move(picturePath, path_final, true);
+			} else {
+				print("No Existe la imagen");
+			}
 		
-		AndroidJavaClass classPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject objActivity = classPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
-		AndroidJavaClass classUri = new AndroidJavaClass ("android.net.Uri");
-		AndroidJavaObject objIntent = new AndroidJavaObject ("android.content.Intent", new System.Object[2] {
-			"android.intent.action.MEDIA_SCANNER_SCAN_FILE", 
-			classUri.CallStatic<AndroidJavaObject> ("parse", "file://" + path_final)
-		});
-		objActivity.Call ("sendBroadcast", new System.Object[1] {
-			objIntent
-		});
-
-		IS_SAVING_PHOTO = false;
+			AndroidJavaClass classPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject objActivity = classPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
+			AndroidJavaClass classUri = new AndroidJavaClass ("android.net.Uri");
+			AndroidJavaObject objIntent = new AndroidJavaObject ("android.content.Intent", new System.Object[2] {
+				"android.intent.action.MEDIA_SCANNER_SCAN_FILE", 
+				classUri.CallStatic<AndroidJavaObject> ("parse", "file://" + path_final)
+			});
+			objActivity.Call ("sendBroadcast", new System.Object[1] {
+				objIntent
+			});
+		} finally {
+			// Cleared even when the write or the move fails, so a later tap can save again.
+			IS_SAVING_PHOTO = false;
+		}
 	}
     
     public static string getPhotoName ()

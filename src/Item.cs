@@ -60,7 +60,7 @@ public class Item : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHandler
             return;
         }
 
-        transform.position = Input.mousePosition;
+        transform.position = eventData.position;
     }
 
 

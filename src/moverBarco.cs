@@ -9,13 +9,12 @@ public class moverBarco : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		
+		// Issued once, so the boat moves linearly to the waypoint over travelTime.
+		iTween.MoveTo(gameObject, iTween.Hash("position", wayPoint, "time", travelTime, "easetype", "linear", "oncomplete", "MoveToWaypoint", "Looktarget", wayPoint.position, "looktime", 0.4));
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		// Called from Update, so MoveTo is issued again on every frame.
-		iTween.MoveTo(gameObject, iTween.Hash("position", wayPoint, "time", travelTime, "easetype", "linear", "oncomplete", "MoveToWaypoint", "Looktarget", wayPoint.position, "looktime", 0.4));
 
 
     }

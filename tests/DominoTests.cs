@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -59,6 +60,8 @@ public class DominoTests
         }
         Assert.True(Play.Obj("barco").transform.position.x > x);
         Assert.True(Play.Obj("barco").transform.position.x < Play.Obj("wayPoint").transform.position.x);
+        Play.Run("wait 19");
+        Assert.Equal(Play.Obj("wayPoint").transform.position, Play.Obj("barco").transform.position);
     }
 
     static GameObject Tile(string name, float x, bool slot)
@@ -86,6 +89,13 @@ public class DominoTests
     {
         Play.Run("scene Game2");
         GameObject other = Tile("otra", 100, false), tile = Tile("ficha", 300, false), slot = Tile("ficha", 900, true);
+
+        Loop.SetInput(new Vector3(1500, 100, 0));
+        PointerEventData second = new PointerEventData { position = new Vector2(700, 300), pointerId = 1 };
+        other.GetComponent<Item>().OnBeginDrag(second);
+        other.GetComponent<Item>().OnDrag(second);
+        Assert.Equal(new Vector3(700, 300, 0), other.transform.position);
+        other.GetComponent<Item>().OnEndDrag(second);
 
         Assert.Contains("sound wrong", Play.Run("drag otra ficha"));
         Assert.Equal(new Vector3(100, 500, 0), other.transform.position);

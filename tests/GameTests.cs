@@ -32,7 +32,7 @@ public class GameTests
     [Fact]
     public void A_release_without_a_pull_does_nothing_and_only_closing_the_overlay_frees_the_lever()
     {
-        Play.Run("scene Game1");
+        Play.Run("scene Game1", Pull, "touch Ended 1600 600");
         Assert.DoesNotContain("soundRuleta", Play.Run("touch Began 100 100", ToEnd, Release));
 
         Play.Run(Pull, "touch Moved 1600 500");

@@ -43,6 +43,13 @@ public class PaintTests
         Assert.Equal(((byte)255, (byte)0, (byte)0, (byte)255), Pixel(picture, 600, 310));
         Assert.Equal(((byte)255, (byte)255, (byte)255, (byte)255), Pixel(picture, 400, 800));
         Assert.Equal(((byte)255, (byte)255, (byte)255, (byte)255), Pixel(picture, 100, 300));
+
+        string screenshots = Application.persistentDataPath + "/screenshots";
+        Directory.Delete(screenshots, true);
+        File.WriteAllText(screenshots, "");
+        Assert.Contains("log IOException", Play.Run("click Game3_Script.onClickSave"));
+        File.Delete(screenshots);
+        Assert.Contains("log MovePhoto", Play.Run("click Game3_Script.onClickSave"));
     }
 
     [Fact]
