@@ -92,10 +92,11 @@ public class DominoTests
 
         Loop.SetInput(new Vector3(1500, 100, 0));
         PointerEventData second = new PointerEventData { position = new Vector2(700, 300), pointerId = 1 };
-        other.GetComponent<Item>().OnBeginDrag(second);
-        other.GetComponent<Item>().OnDrag(second);
+        Item item = other.GetComponent<Item>();
+        item.OnBeginDrag(second);
+        item.OnDrag(second);
         Assert.Equal(new Vector3(700, 300, 0), other.transform.position);
-        other.GetComponent<Item>().OnEndDrag(second);
+        item.OnEndDrag(second);
 
         Assert.Contains("sound wrong", Play.Run("drag otra ficha"));
         Assert.Equal(new Vector3(100, 500, 0), other.transform.position);

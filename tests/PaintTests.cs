@@ -44,7 +44,7 @@ public class PaintTests
         Assert.Equal(((byte)255, (byte)255, (byte)255, (byte)255), Pixel(picture, 400, 800));
         Assert.Equal(((byte)255, (byte)255, (byte)255, (byte)255), Pixel(picture, 100, 300));
 
-        string screenshots = Application.persistentDataPath + "/screenshots";
+        string screenshots = Game3_Script.getPhotoDirectory().TrimEnd('/');
         Directory.Delete(screenshots, true);
         File.WriteAllText(screenshots, "");
         Assert.Contains("log IOException", Play.Run("click Game3_Script.onClickSave"));
